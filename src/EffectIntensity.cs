@@ -1,0 +1,1 @@
+public enum EffectIntensity { Low, Medium, High }
