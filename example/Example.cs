@@ -11,7 +11,7 @@ for (int frame = 1; frame <= 240; frame++)
 	Player.Frame(1 / 60f);
 	var m = Graphics.lastMaterial;
 	if (frame % 30 == 0)
-		System.Console.WriteLine($"{Time.time:0.0}s fov {camera.fieldOfView:0.0}, clone {GameObject.FindGameObjectsWithTag("Effect").Length > 1}, blur {blur.enabled}: {m.GetFloat("_minCameraVelocity"):0.000} {m.GetFloat("_depth")} {m.GetFloat("_smoothTime"):0.0000}, rotations (y) {constant.transform.rotation.y:0.00} {timed.transform.rotation.y:0.00}");
+		System.Console.WriteLine($"{Time.time:0.0}s fov {camera.fieldOfView:0.0}, clone {GameObject.FindGameObjectsWithTag("Effect").Length > 1}, blur {blur.enabled}: {m.GetFloat("_minCameraVelocity"):0.000} {m.GetFloat("_depth")} {m.GetFloat("_smoothTime"):0.0000}, rotations (quaternion y) {constant.transform.rotation.y:0.00} {timed.transform.rotation.y:0.00}");
 }
 
 public static class Scene
