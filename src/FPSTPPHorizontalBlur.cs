@@ -18,7 +18,7 @@ public class FPSTPPHorizontalBlur : MonoBehaviour {
 	
 	// Starts the Script
 	public void Start () {
-		(Camera.main).depthTextureMode = DepthTextureMode.Depth;
+		GetComponent<Camera>().depthTextureMode = DepthTextureMode.Depth;
 	}
 	
 	private Material GetCompositeMaterial () {

@@ -74,17 +74,17 @@ GameObject clone = null;
 
 	if (effectOn==false)
 		{
-		clone = (GameObject)Instantiate (effect, mainCam.transform.position,Quaternion.identity);
+		clone = (GameObject)Instantiate (effect, mainCam.transform.position,mainCam.transform.rotation);
 		
 			Quaternion rotation = clone.transform.rotation;
 			// These edit raw quaternion components, not Euler angles.
 			rotation.x=0;
 			clone.transform.rotation = rotation;
 			rotation = clone.transform.rotation;
-			rotation.y=(mainCam.transform.rotation.y * Time.deltaTime);
+			rotation.y=mainCam.transform.rotation.y;
 			clone.transform.rotation = rotation;
 			rotation = clone.transform.rotation;
-			rotation.z=(mainCam.transform.rotation.z * Time.deltaTime);
+			rotation.z=mainCam.transform.rotation.z;
 			clone.transform.rotation = rotation;
 			// Parented so the particles travel with the camera.
 			clone.transform.parent = mainCam;

@@ -128,7 +128,6 @@ public class Camera : Behaviour
 	public DepthTextureMode depthTextureMode;
 	public Matrix4x4 worldToCameraMatrix =>
 		new Matrix4x4 { m = N.Matrix4x4.CreateFromQuaternion(transform.rotation) * N.Matrix4x4.CreateTranslation(transform.position) }.inverse;
-	public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();
 }
 
 public class Material(Shader shader) : Object
