@@ -14,7 +14,7 @@ public class FPSTPPHorizontalBlur : MonoBehaviour {
 	private Material m_CompositeMaterial = null;
 
 
-	private Matrix4x4 ma;
+	private Matrix4x4 viewMatrix;
 	
 	// Starts the Script
 	public void Start () {
@@ -40,10 +40,10 @@ public class FPSTPPHorizontalBlur : MonoBehaviour {
 	{
 
 		 Material compositeMaterial = GetCompositeMaterial();
-		// Order matters: _viewprev receives last frame's matrix before ma is overwritten, so
-		// before the first frame it gets ma's default value.
-		compositeMaterial.SetMatrix("_viewprev",ma);
-	 	ma = GetComponent<Camera>().worldToCameraMatrix.transpose;
+		// Order matters: _viewprev receives last frame's matrix before viewMatrix is overwritten, so
+		// before the first frame it gets its default value.
+		compositeMaterial.SetMatrix("_viewprev",viewMatrix);
+	 	viewMatrix = GetComponent<Camera>().worldToCameraMatrix.transpose;
 		//Set Shader Variables
 		compositeMaterial.SetFloat("_depthMultiplier",depthMultiplier);
 	 	// The inspector value is scaled down, so 5 becomes 0.005.
@@ -54,7 +54,7 @@ public class FPSTPPHorizontalBlur : MonoBehaviour {
 		compositeMaterial.SetFloat("_depth",0);
 		}
 		// Inverse of the transposed current view matrix.
-		compositeMaterial.SetMatrix("_view",ma.inverse);
+		compositeMaterial.SetMatrix("_view",viewMatrix.inverse);
 		// A tenth of the smoothed frame time, so 0.016 s becomes 0.0016.
 		compositeMaterial.SetFloat("_smoothTime",(Time.smoothDeltaTime * 0.1f));
 		compositeMaterial.SetFloat("_Bonus",RotationalMultiplier);
