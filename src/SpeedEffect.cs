@@ -74,7 +74,7 @@ GameObject clone = null;
 
 	if (effectOn==false)
 		{
-		clone = (GameObject)Instantiate (effect, mainCam.transform.position,mainCam.transform.rotation);
+		clone = Instantiate (effect, mainCam.transform.position,mainCam.transform.rotation);
 		
 			Quaternion rotation = clone.transform.rotation;
 			// These edit raw quaternion components, not Euler angles.
