@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 // One class: the scene is static.
-public class Jobs
+public class ScriptTests
 {
 	Camera cam;
 	FPSTPPHorizontalBlur blur;
@@ -10,7 +10,7 @@ public class Jobs
 	ConstantRotator constant;
 	RotateObject1 timed;
 
-	public Jobs()
+	public ScriptTests()
 	{
 		foreach (var tag in new[] { "Untagged", "MainCamera", "Effect" })
 			foreach (var g in GameObject.FindGameObjectsWithTag(tag))
